@@ -1033,6 +1033,7 @@ public class GameMaster : MonoBehaviour
           user_lv = 1;
           PlayerPrefs.SetInt("GAMELV", game_lv);
           PlayerPrefs.SetInt("USERLV", user_lv);
+          PlayerPrefs.SetInt("TITLEFLAG", title_flag);
           title_b.transform.localPosition = new Vector3(-2000, -2000, 0);
           main_syokika();
 		  title_seni();

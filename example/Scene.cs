@@ -97,14 +97,15 @@ public class Scene
 
     public string Shown => ShownPanel.panel;
 
+    // The buttons of the panel shown whose place is on screen: the code hides a button by moving it away.
+    IEnumerable<string> ButtonsOnScreen(string[] parts) =>
+        (parts ?? Array.Empty<string>()).Where(p => Handlers.ContainsKey(p) && OnScreen(Obj(p).transform.localPosition));
+
     // Taps a button by its GameMaster field name; false, and nothing tapped, when it is not on the screen.
     public bool Tap(string button)
     {
-        var shown = ShownPanel;
-        if (shown.parts == null || !shown.parts.Contains(button) || !Handlers.TryGetValue(button, out var handler)
-            || !OnScreen(Obj(button).transform.localPosition))
-            return false;
-        Obj(button).SendMessage(handler.method);
+        if (!ButtonsOnScreen(ShownPanel.parts).Contains(button)) return false;
+        Obj(button).SendMessage(Handlers[button].method);
         return true;
     }
 
@@ -113,18 +114,13 @@ public class Scene
         var shown = ShownPanel;
         if (shown.panel == null) return "(no panel on the screen)";
         var lines = new List<string> { $"== {shown.panel} ==" };
-        var buttons = new List<string>();
-        foreach (var part in shown.parts)
+        foreach (var part in shown.parts.Where(p => !Handlers.ContainsKey(p)))
         {
             var o = Obj(part);
-            if (Handlers.ContainsKey(part))
-            {
-                if (OnScreen(o.transform.localPosition)) buttons.Add(part);
-            }
-            else if (o.GetComponent<Text>() is Text text) lines.Add($"{part}: {text.text?.Replace("\n", " / ")}");
+            if (o.GetComponent<Text>() is Text text) lines.Add($"{part}: {text.text?.Replace("\n", " / ")}");
             else lines.Add($"{part}: {o.GetComponent<Image>().sprite?.name}");
         }
-        lines.Add("buttons: " + string.Join(" ", buttons));
+        lines.Add("buttons: " + string.Join(" ", ButtonsOnScreen(shown.parts)));
         return string.Join("\n", lines);
     }
 }

@@ -80,8 +80,6 @@ namespace UnityEngine
             this.y = y;
             this.z = z;
         }
-
-        public override string ToString() => $"({x}, {y}, {z})";
     }
 
     // Named placeholders: the game has no art or audio here.

@@ -1744,6 +1744,7 @@ public class GameMaster : MonoBehaviour
 
         plus_lv = casino1*100+casino2*10+casino3;
         user_lv = user_lv +plus_lv;
+        PlayerPrefs.SetInt("USERLV", user_lv);
 
         modoru_b.transform.localPosition = new Vector3(248, -52, 0);
 

@@ -30,7 +30,7 @@ public class GameTests
 
     static string Buttons(Scene scene) => scene.Screen().Split('\n').Last();
 
-    // One spin on the casino screen; a hit goes on with the next tap to its level rise, which is saved.
+    // One spin on the casino screen; a hit goes on with the next tap to its level rise. Either rise is saved.
     static string Spin(Scene scene)
     {
         var master = scene.master;
@@ -41,9 +41,9 @@ public class GameTests
         {
             Tap(scene, "casino_b");
             Assert.InRange(GameMaster.user_lv - level, 3000, 499999);
-            Assert.Equal(GameMaster.user_lv, PlayerPrefs.GetInt("USERLV"));
         }
         else Assert.Equal(level + int.Parse(digits), GameMaster.user_lv);
+        Assert.Equal(GameMaster.user_lv, PlayerPrefs.GetInt("USERLV"));
         return digits;
     }
 

@@ -359,7 +359,7 @@ public class GameMaster : MonoBehaviour
         OM.SendMessage("sound_coin");
         
         //宝箱を開ける文章
-        gold_patarn = UnityEngine.Random.Range(1,10);
+        gold_patarn = UnityEngine.Random.Range(1,11);
 				switch(gold_patarn) {
 				case 1:
 				mm_text.text = "たかしは悔しくてレベルが1つ上がった！　他人の家のタンスの中から"+get_gold+"GOLDみつけた！";
@@ -1766,7 +1766,7 @@ public class GameMaster : MonoBehaviour
     atari_flag = UnityEngine.Random.Range(0,100);
 
     if (atari_flag >= 90) {
-          plus_lv = UnityEngine.Random.Range(500000,100000);
+          plus_lv = UnityEngine.Random.Range(100000,500000);
           cm_text.text = "たかしは、大人の階段を登った！レベルが"+plus_lv+"あがった！";
     }else if (atari_flag < 90 && atari_flag >= 70) {
           plus_lv = UnityEngine.Random.Range(30000,50000);

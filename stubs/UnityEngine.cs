@@ -123,9 +123,8 @@ namespace UnityEngine
 
     public static class Random
     {
-        // min included, max not; with min above max, a value between the two.
-        public static int Range(int min, int max) =>
-            min <= max ? System.Random.Shared.Next(min, max) : System.Random.Shared.Next(max, min);
+        // min included, max not.
+        public static int Range(int min, int max) => System.Random.Shared.Next(min, max);
     }
 
     public enum RuntimePlatform

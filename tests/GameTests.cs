@@ -90,9 +90,9 @@ public class GameTests
         Assert.Equal("buttons: main_b", Buttons(scene));
 
         Tap(scene, "main_b");
-        var found = Regex.Match(master.mm_text.text, @"レベルが(\d)つ上がった！.*?(\d+)GOLDみつけた");
+        var found = Regex.Match(master.mm_text.text, @"レベルが(\d+)つ上がった！.*?(\d+)GOLDみつけた");
         int levels = int.Parse(found.Groups[1].Value);
-        Assert.InRange(levels, 1, 9);
+        Assert.InRange(levels, 1, 10);
         Assert.Equal("5", found.Groups[2].Value);
         Assert.Equal(1 + levels, PlayerPrefs.GetInt("USERLV"));
         Assert.Equal(5, PlayerPrefs.GetInt("USERGOLD"));

@@ -32,9 +32,10 @@ public class soundmg : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Every GetComponent call returns the same first AudioSource, so all ten fields share one
-        // source. Each clip assignment overwrites the one before, leaving audioClip10. PlayOneShot
-        // takes its clip as an argument, so the assigned clip does not affect these effects.
+        // Every GetComponent call returns the same first AudioSource, so all fields but audioSource8
+        // share one source; audioSource8 gets its own, so stopping it stops the battle sound alone.
+        // Each clip assignment on the shared source overwrites the one before, leaving audioClip10.
+        // PlayOneShot takes its clip as an argument, so the assigned clip does not affect these effects.
         audioSource1 = gameObject.GetComponent<AudioSource>();
         audioSource1.clip = audioClip1;
         audioSource2 = gameObject.GetComponent<AudioSource>();
@@ -49,7 +50,7 @@ public class soundmg : MonoBehaviour
         audioSource6.clip = audioClip6;
         audioSource7 = gameObject.GetComponent<AudioSource>();
         audioSource7.clip = audioClip7;
-        audioSource8 = gameObject.GetComponent<AudioSource>();
+        audioSource8 = gameObject.AddComponent<AudioSource>();
         audioSource8.clip = audioClip8;
         audioSource9 = gameObject.GetComponent<AudioSource>();
         audioSource9.clip = audioClip9;
@@ -75,8 +76,7 @@ public class soundmg : MonoBehaviour
     }
     public void sound_idou()
     {
-        // Because every field shares one source, this Stop also cuts off any other one-shot that
-        // is still playing, such as the battle sound.
+        // Stops the battle sound, which plays on its own source; other effects play on.
         audioSource8.Stop();
         if (GameMaster.sound_flag == 0)
         {
@@ -94,7 +94,7 @@ public class soundmg : MonoBehaviour
 
     public void sound_datou()
     {
-        // Same shared-source Stop as in sound_idou, done before the hit sound plays.
+        // Stops the battle sound as in sound_idou, before the hit sound plays.
         audioSource8.Stop();
         if (GameMaster.sound_flag == 0)
         {

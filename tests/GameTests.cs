@@ -1,4 +1,4 @@
-// One test a job of the game, each through the scene that example/ builds, tapping buttons by name.
+// A test for each thing a player does, through the scene that example/ builds, tapping buttons by name.
 // GameMaster's state is static and the save is one file, so the tests are in one class, which xunit
 // runs one test after another, and each sets the save at its start.
 using System;
